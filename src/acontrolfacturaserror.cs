@@ -111,6 +111,8 @@ public class acontrolfacturaserror : GXProcedure {
 		{
 			A1EmpresaId = P006U2_A1EmpresaId[0];
 			A174EmpresaCorreo = P006U2_A174EmpresaCorreo[0];
+			AV18mensaje.Clear();
+			AV10asunto.Clear();
 			new prcdebugfile(context ).execute( AV29Pgmname, "En empresa");
 			/* Using cursor P006U3 */
 			pr_default.execute(1, new Object[] {A1EmpresaId, Gx_date});
@@ -204,10 +206,6 @@ public class acontrolfacturaserror : GXProcedure {
 			if ( AV26unicoMail == 1 )
 			{
 				AV19mensajeConcatenado = "";
-				// Collections are 1-based. MensajeDesde is read before the combined text is
-				// appended, so with 3 messages it becomes 3 and the combined text lands at
-				// position 4.
-				AV20MensajeDesde = (short)(AV18mensaje.Count);
 				AV17i = 1;
 				while ( AV17i <= AV18mensaje.Count )
 				{
@@ -215,6 +213,9 @@ public class acontrolfacturaserror : GXProcedure {
 					AV17i = (short)(AV17i+1);
 				}
 				AV18mensaje.Add(AV19mensajeConcatenado, 0);
+				// Collections are 1-based. MensajeDesde is set after the combined text is appended,
+				// so with 3 messages the combined text lands at position 4 and it becomes 4.
+				AV20MensajeDesde = (short)(AV18mensaje.Count);
 			}
 			AV17i = AV20MensajeDesde;
 			while ( AV17i <= AV18mensaje.Count )
@@ -461,6 +462,74 @@ public class acontrolfacturaserror : GXProcedure {
 	[ObjectCollection(ItemType=typeof( string ))]
 	private IGxCollection AV10asunto ;
 	private SdtMailMensaje AV9MailMensaje ;
+}
+
+public class acontrolfacturaserror__default : DataStoreHelperBase
+{
+	// Today's invoices of the company that the interface finished with ('S'), in key order.
+	const string selectFacturas = "SELECT EmpresaId, FECabEstadoFactura, FEFinInterfase, FECabTmstFirma, FECabId, FEFechaAlta FROM FEFactura WHERE EmpresaId = $1 AND FEFechaAlta = $2 AND FEFinInterfase = 'S' AND ";
+	const string orderFacturas = " ORDER BY EmpresaId, FEFechaAlta, FECabId";
+	const string updateFacturas = "UPDATE FEFactura SET FEFinInterfase = $1 WHERE EmpresaId = $2 AND FEFechaAlta = $3 AND FECabId = $4";
+	public override Cursor[] getCursors( )
+	{
+		return new Cursor[] {
+			/* P006U2 */ new ForEachCursor("SELECT EmpresaId, EmpresaCorreo FROM Empresa ORDER BY EmpresaId"),
+			/* P006U3 */ new ForEachCursor(selectFacturas + "FECabEstadoFactura = 'BE'" + orderFacturas),
+			/* P006U4 */ new UpdateCursor(updateFacturas),
+			/* P006U5 */ new ForEachCursor(selectFacturas + "FECabEstadoFactura = 'BS'" + orderFacturas),
+			/* P006U6 */ new UpdateCursor(updateFacturas),
+			/* P006U7 */ new ForEachCursor(selectFacturas + "FECabTmstFirma IS NULL" + orderFacturas),
+			/* P006U8 */ new UpdateCursor(updateFacturas)
+		};
+	}
+
+	public override void getResults( int cursor, FieldGetter rslt, Object[] buf )
+	{
+		switch ( cursor )
+		{
+			case 0 :
+				((long[]) buf[0])[0] = rslt.getLong(1);
+				((string[]) buf[1])[0] = rslt.getString(2);
+				return;
+			case 1 :
+			case 3 :
+			case 5 :
+				((long[]) buf[0])[0] = rslt.getLong(1);
+				((string[]) buf[1])[0] = rslt.getString(2);
+				((bool[]) buf[2])[0] = rslt.wasNull(2);
+				((string[]) buf[3])[0] = rslt.getString(3);
+				((bool[]) buf[4])[0] = rslt.wasNull(3);
+				((DateTime[]) buf[5])[0] = rslt.getDateTime(4);
+				((bool[]) buf[6])[0] = rslt.wasNull(4);
+				((long[]) buf[7])[0] = rslt.getLong(5);
+				((DateTime[]) buf[8])[0] = rslt.getDateTime(6);
+				return;
+		}
+	}
+
+	// The values of the update cursors begin with the null flag of FEFinInterfase.
+	public override void setParameters( int cursor, FieldSetter stmt, Object[] parms )
+	{
+		switch ( cursor )
+		{
+			case 2 :
+			case 4 :
+			case 6 :
+				if ( (bool)parms[0] )
+				{
+					stmt.setNull(1);
+				}
+				else
+				{
+					stmt.setValue(1, parms[1]);
+				}
+				stmt.setValue(2, parms[2]);
+				stmt.setValue(3, parms[3]);
+				stmt.setValue(4, parms[4]);
+				return;
+		}
+		base.setParameters(cursor, stmt, parms);
+	}
 }
 
 }
