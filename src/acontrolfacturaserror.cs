@@ -203,9 +203,13 @@ public class acontrolfacturaserror : GXProcedure {
 			// keeps one mail per collected message.
 			AV26unicoMail = (short)(NumberUtil.Val( AV21ParametroValor, "."));
 			AV20MensajeDesde = 1;
-			if ( AV26unicoMail == 1 )
+			// A company with no collected message gets no mail in either mode.
+			if ( ( AV26unicoMail == 1 ) && ( AV18mensaje.Count > 0 ) )
 			{
 				AV19mensajeConcatenado = "";
+				// Collections are 1-based. With 3 messages the combined text lands at position 4,
+				// where MensajeDesde points.
+				AV20MensajeDesde = (short)(AV18mensaje.Count+1);
 				AV17i = 1;
 				while ( AV17i <= AV18mensaje.Count )
 				{
@@ -213,9 +217,6 @@ public class acontrolfacturaserror : GXProcedure {
 					AV17i = (short)(AV17i+1);
 				}
 				AV18mensaje.Add(AV19mensajeConcatenado, 0);
-				// Collections are 1-based. MensajeDesde is set after the combined text is appended,
-				// so with 3 messages the combined text lands at position 4 and it becomes 4.
-				AV20MensajeDesde = (short)(AV18mensaje.Count);
 			}
 			AV17i = AV20MensajeDesde;
 			while ( AV17i <= AV18mensaje.Count )
@@ -234,8 +235,8 @@ public class acontrolfacturaserror : GXProcedure {
 				AV9MailMensaje.gxTpr_Mailmensajefechahorarecepcion = DateTime.MinValue;
 				AV9MailMensaje.gxTpr_Mailmensajeentradasalida = "S";
 				AV9MailMensaje.gxTpr_Mailmensajeprocesado = 0;
-				// MensajeDesde stays 1 only in per-message mode. Otherwise the first recipient
-				// gets a fixed generic subject in place of the per-invoice one.
+				// MensajeDesde stays 1 only in per-message mode. Otherwise every recipient gets a
+				// fixed generic subject in place of the per-invoice one.
 				if ( AV20MensajeDesde == 1 )
 				{
 					AV9MailMensaje.gxTpr_Mailmensajesubject = ((string)AV10asunto.Item(AV17i));
@@ -267,7 +268,7 @@ public class acontrolfacturaserror : GXProcedure {
 					AV9MailMensaje.gxTpr_Mailmensajefechahorarecepcion = DateTime.MinValue;
 					AV9MailMensaje.gxTpr_Mailmensajeentradasalida = "S";
 					AV9MailMensaje.gxTpr_Mailmensajeprocesado = 0;
-					AV9MailMensaje.gxTpr_Mailmensajesubject = (string)(AV10asunto.Item(AV17i));
+					AV9MailMensaje.gxTpr_Mailmensajesubject = ((AV20MensajeDesde == 1) ? (string)(AV10asunto.Item(AV17i)) : "Advertencias o Errores Varios - Facturación Electrónica");
 					AV9MailMensaje.gxTpr_Mailmensajebodyhtml = (string)(AV18mensaje.Item(AV17i));
 					AV9MailMensaje.gxTpr_Mailmensajeuniqueid = "";
 					AV9MailMensaje.gxTpr_Mailmensajeerror = "";
@@ -286,7 +287,7 @@ public class acontrolfacturaserror : GXProcedure {
 					AV9MailMensaje.gxTpr_Mailmensajefechahorarecepcion = DateTime.MinValue;
 					AV9MailMensaje.gxTpr_Mailmensajeentradasalida = "S";
 					AV9MailMensaje.gxTpr_Mailmensajeprocesado = 0;
-					AV9MailMensaje.gxTpr_Mailmensajesubject = (string)(AV10asunto.Item(AV17i));
+					AV9MailMensaje.gxTpr_Mailmensajesubject = ((AV20MensajeDesde == 1) ? (string)(AV10asunto.Item(AV17i)) : "Advertencias o Errores Varios - Facturación Electrónica");
 					AV9MailMensaje.gxTpr_Mailmensajebodyhtml = (string)(AV18mensaje.Item(AV17i));
 					AV9MailMensaje.gxTpr_Mailmensajeuniqueid = "";
 					AV9MailMensaje.gxTpr_Mailmensajeerror = "";

@@ -91,21 +91,19 @@ public class ControlFacturasErrorTests
 	}
 
 	[Fact]
-	public void CombinedModeQueuesOneMailPerRecipientWithTheCompanysMessagesJoined()
+	public void CombinedModeQueuesOneMailPerRecipientWithTheCompanysMessagesJoinedAndNoneWithoutMessages()
 	{
 		Sql("INSERT INTO Parametro VALUES ('UNICOMAIL', '1')");
 		Factura(1, 10, "BE", "S", Signed);
 		Factura(1, 11, "BS", "S", Signed);
-		Factura(2, 20, "BE", "S", Signed);
 
 		Assert.Equal(0, acontrolfacturaserror.Main(new[] { "\\config:test.config" }));
 
 		string joined = string.Format(Rechazo, 10) + Environment.NewLine + string.Format(Sobre, 11) + Environment.NewLine;
 		Assert.Equal(new[] { "1|a1@x|" + joined, "2|b1@x|" + joined }, Mails(1));
-		joined = string.Format(Rechazo, 20) + Environment.NewLine;
-		Assert.Equal(new[] { "1|a2@x|" + joined, "2|c2@x|" + joined }, Mails(2));
+		Assert.Empty(Mails(2));
 		Assert.Equal(new[] { "Advertencias o Errores Varios - Facturación Electrónica" },
-			Sql("SELECT DISTINCT MailMensajeSubject FROM MailMensaje WHERE MailMensajeId = 1"));
+			Sql("SELECT DISTINCT coalesce(MailMensajeSubject, 'NULL') FROM MailMensaje"));
 	}
 
 	[Fact]
