@@ -16,13 +16,11 @@ public interface IGxDataStore
 	SmartCacheProvider SmartCacheProvider { get; }
 }
 
-// Records when each table last changed, so that a cached read of it can be known to be stale.
+// This stand-in caches no reads, so a table's change leaves nothing stale to drop.
 public class SmartCacheProvider
 {
-	readonly Dictionary<string, DateTime> updated = new Dictionary<string, DateTime>();
 	public void SetUpdated( string table )
 	{
-		updated[table] = DateTime.Now;
 	}
 }
 
