@@ -19,17 +19,12 @@ public class acontrolfacturaserror : GXProcedure {
 
 		try
 		{
-			System.Collections.ArrayList args1 = new System.Collections.ArrayList();
 			foreach ( string arg in args )
 			{
-				// "\config:" is 8 characters, so Substring(8) leaves only the file name. Such
-				// arguments are dropped from the list.
+				// "\config:" is 8 characters, so Substring(8) leaves only the file name.
 				if ( arg.StartsWith("\\config:"))
 					GeneXus.Configuration.Config.ConfigFileName = arg.Substring(8);
-				else
-					args1.Add(arg);
 			}
-			args = (string[]) args1.ToArray(typeof(string));
 			new acontrolfacturaserror().execute();
 			return 0;
 		}
