@@ -218,10 +218,9 @@ public class acontrolfacturaserror : GXProcedure {
 			{
 				// Debug trace of the message index, formatted to width 4, followed by the body
 				// being queued.
-				new prcdebugfile(context ).execute( AV29Pgmname, StringUtil.Str( (decimal)(AV17i), 4, 0));
+				new prcdebugfile(context ).execute( AV29Pgmname, StringUtil.Str( AV17i, 4, 0));
 				new prcdebugfile(context ).execute( AV29Pgmname, (string)(AV18mensaje.Item(AV17i)));
 				AV9MailMensaje.gxTpr_Empresaid = A1EmpresaId;
-				GXt_int1 = 0;
 				new prcgetnextmailmensajeid(context ).execute(  A1EmpresaId, out  GXt_int1) ;
 				AV9MailMensaje.gxTpr_Mailmensajeid = GXt_int1;
 				AV9MailMensaje.gxTpr_Mailmensajefrom = AV16EmpresaCorreo;
@@ -254,7 +253,6 @@ public class acontrolfacturaserror : GXProcedure {
 				if ( StringUtil.StrCmp(StringUtil.Trim( AV14destinatario2), "") != 0 )
 				{
 					AV9MailMensaje.gxTpr_Empresaid = A1EmpresaId;
-					GXt_int1 = 0;
 					new prcgetnextmailmensajeid(context ).execute(  A1EmpresaId, out  GXt_int1) ;
 					AV9MailMensaje.gxTpr_Mailmensajeid = GXt_int1;
 					AV9MailMensaje.gxTpr_Mailmensajefrom = AV16EmpresaCorreo;
@@ -273,7 +271,6 @@ public class acontrolfacturaserror : GXProcedure {
 				if ( StringUtil.StrCmp(StringUtil.Trim( AV15destinatario3), "") != 0 )
 				{
 					AV9MailMensaje.gxTpr_Empresaid = A1EmpresaId;
-					GXt_int1 = 0;
 					new prcgetnextmailmensajeid(context ).execute(  A1EmpresaId, out  GXt_int1) ;
 					AV9MailMensaje.gxTpr_Mailmensajeid = GXt_int1;
 					AV9MailMensaje.gxTpr_Mailmensajefrom = AV16EmpresaCorreo;
@@ -337,7 +334,7 @@ public class acontrolfacturaserror : GXProcedure {
 		P006U3_A2FEFechaAlta = new DateTime[] {DateTime.MinValue} ;
 		A103FECabEstadoFactura = "";
 		A344FEFinInterfase = "";
-		A102FECabTmstFirma = (DateTime)(DateTime.MinValue);
+		A102FECabTmstFirma = DateTime.MinValue;
 		A2FEFechaAlta = DateTime.MinValue;
 		AV18mensaje = new GxSimpleCollection();
 		AV10asunto = new GxSimpleCollection();
