@@ -221,8 +221,8 @@ public class acontrolfacturaserror : GXProcedure {
 				new prcdebugfile(context ).execute( AV29Pgmname, StringUtil.Str( AV17i, 4, 0));
 				new prcdebugfile(context ).execute( AV29Pgmname, (string)(AV18mensaje.Item(AV17i)));
 				AV9MailMensaje.gxTpr_Empresaid = A1EmpresaId;
-				new prcgetnextmailmensajeid(context ).execute(  A1EmpresaId, out  GXt_int1) ;
-				AV9MailMensaje.gxTpr_Mailmensajeid = GXt_int1;
+				new prcgetnextmailmensajeid(context ).execute(  A1EmpresaId, out  nextMailMensajeId) ;
+				AV9MailMensaje.gxTpr_Mailmensajeid = nextMailMensajeId;
 				AV9MailMensaje.gxTpr_Mailmensajefrom = AV16EmpresaCorreo;
 				AV9MailMensaje.gxTpr_Mailmensajeto = AV13destinatario;
 				AV9MailMensaje.gxTpr_Mailmensajefechahoraenvio = DateTime.MinValue;
@@ -253,8 +253,8 @@ public class acontrolfacturaserror : GXProcedure {
 				if ( StringUtil.StrCmp(StringUtil.Trim( AV14destinatario2), "") != 0 )
 				{
 					AV9MailMensaje.gxTpr_Empresaid = A1EmpresaId;
-					new prcgetnextmailmensajeid(context ).execute(  A1EmpresaId, out  GXt_int1) ;
-					AV9MailMensaje.gxTpr_Mailmensajeid = GXt_int1;
+					new prcgetnextmailmensajeid(context ).execute(  A1EmpresaId, out  nextMailMensajeId) ;
+					AV9MailMensaje.gxTpr_Mailmensajeid = nextMailMensajeId;
 					AV9MailMensaje.gxTpr_Mailmensajefrom = AV16EmpresaCorreo;
 					AV9MailMensaje.gxTpr_Mailmensajeto = AV14destinatario2;
 					AV9MailMensaje.gxTpr_Mailmensajefechahoraenvio = DateTime.MinValue;
@@ -271,8 +271,8 @@ public class acontrolfacturaserror : GXProcedure {
 				if ( StringUtil.StrCmp(StringUtil.Trim( AV15destinatario3), "") != 0 )
 				{
 					AV9MailMensaje.gxTpr_Empresaid = A1EmpresaId;
-					new prcgetnextmailmensajeid(context ).execute(  A1EmpresaId, out  GXt_int1) ;
-					AV9MailMensaje.gxTpr_Mailmensajeid = GXt_int1;
+					new prcgetnextmailmensajeid(context ).execute(  A1EmpresaId, out  nextMailMensajeId) ;
+					AV9MailMensaje.gxTpr_Mailmensajeid = nextMailMensajeId;
 					AV9MailMensaje.gxTpr_Mailmensajefrom = AV16EmpresaCorreo;
 					AV9MailMensaje.gxTpr_Mailmensajeto = AV15destinatario3;
 					AV9MailMensaje.gxTpr_Mailmensajefechahoraenvio = DateTime.MinValue;
@@ -401,7 +401,7 @@ public class acontrolfacturaserror : GXProcedure {
 	private short AV17i ;
 	private long A1EmpresaId ;
 	private long A3FECabId ;
-	private long GXt_int1 ;
+	private long nextMailMensajeId ;
 	private string AV29Pgmname ;
 	private string scmdbuf ;
 	private string A103FECabEstadoFactura ;
