@@ -5,7 +5,6 @@ using GeneXus.Procedure;
 using GeneXus.Utils;
 using GeneXus.Data.NTier;
 using GeneXus.Data.NTier.ADO;
-using GeneXus.Programs;
 using System.Threading;
 namespace GeneXus.Programs {
 /// <summary>
@@ -316,7 +315,6 @@ public class acontrolfacturaserror : GXProcedure {
 	public override void initialize( )
 	{
 		AV29Pgmname = "";
-		scmdbuf = "";
 		// Each buffer holds a single element because the cursors deliver one row at a time into
 		// index 0.
 		P006U2_A1EmpresaId = new long[1];
@@ -390,9 +388,6 @@ public class acontrolfacturaserror : GXProcedure {
 		Gx_date = DateTimeUtil.Today( context);
 		/* GeneXus formulas. */
 		AV29Pgmname = "AControlFacturasError";
-		Gx_date = DateTimeUtil.Today( context);
-		/* GeneXus formulas. */
-		AV29Pgmname = "AControlFacturasError";
 		context.Gx_err = 0;
 	}
 
@@ -403,7 +398,6 @@ public class acontrolfacturaserror : GXProcedure {
 	private long A3FECabId ;
 	private long nextMailMensajeId ;
 	private string AV29Pgmname ;
-	private string scmdbuf ;
 	private string A103FECabEstadoFactura ;
 	private string A344FEFinInterfase ;
 	private DateTime A102FECabTmstFirma ;
